@@ -1,0 +1,17 @@
+namespace FiscalStatisticManager
+{
+    /// <summary>
+    /// Wraps one Language value; a default instance holds the default of Language.
+    /// </summary>
+    struct LanguageSystem
+    {
+        Language _Lang;
+
+        public LanguageSystem(Language lang) 
+        {
+            _Lang = lang;
+        }
+
+        public Language GetLag() { return _Lang; }
+    }
+}
