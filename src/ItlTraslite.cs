@@ -1,5 +1,3 @@
-using FiscalStatisticManager.Languages;
-
 namespace FiscalStatisticManager
 {
     /// <summary>

@@ -174,8 +174,8 @@ namespace FiscalStatisticManager
     }
 
     /// <summary>
-    /// Factories exist only for Russian, English, Spanish and French; German and Italian texts can
-    /// be built only by creating DeuLanguage or ItlLanguage directly.
+    /// Factories for Russian, English, Spanish and French; German and Italian have theirs in
+    /// DeuTraslite.cs and ItlTraslite.cs.
     /// </summary>
     public class RusTraslite : CreateTranslate
     {
