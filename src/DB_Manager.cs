@@ -57,12 +57,13 @@ namespace FiscalStatisticManager
 
 
         /// <summary>
-        /// Appends to MainForm.ListGames without clearing it, so calling twice without draining the
-        /// list adds the same unsynced rows again.
+        /// Refills MainForm.ListGames from the unsynced rows, so a new export starts from an empty
+        /// list.
         /// </summary>
         public static async void ReadDataForExport() 
         {
             OleDbDataReader DataReader = null;
+            MainForm.ListGames.Clear();
 
             OleDbCommand ExportCommand = new OleDbCommand("SELECT * FROM FiscalStatistic WHERE FiscalStatistic.[SyncServer] = 0", oleDBConnection);
             try
@@ -95,11 +96,9 @@ namespace FiscalStatisticManager
                     }
                 }
             }
-            catch (Exception) { DataForExport_NotReceive(); }
+            catch (Exception) { DataForExport_NotReceive(); return; }
             finally { if (DataReader != null) DataReader.Close(); }
 
-            // Runs after a failure too, so NotReceive can be followed by Receive or NotData in the
-            // same call.
             if (MainForm.ListGames.Count() > 0) DataForExport_Receive();
             else DataForExport_NotData();
         }

@@ -157,6 +157,14 @@ namespace FiscalStatisticManager
 
                 string login = parsedData["Fiscal"]["Login"];
                 string password = parsedData["Fiscal"]["Password"];
+                string server = parsedData["Fiscal"]["Server"];
+
+                // Without a Server key the built-in addresses stay.
+                if (server != null)
+                {
+                    Url_Auth = server + "/api/v1/auth";
+                    Url_Games = server + "/api/v1/games";
+                }
 
                 _serverLoginer = new ServerLoginer(login, password);
             }
