@@ -155,8 +155,9 @@ namespace FiscalStatisticManager
                 // _serverLoginer stays unassigned.
                 IniData parsedData = Config.ReadFile(PathForLoginerData);
 
-                string login = parsedData["Fiscal"]["Login"];
-                string password = parsedData["Fiscal"]["Password"];
+                // The parser gives null for a missing key rather than failing.
+                string login = parsedData["Fiscal"]["Login"] ?? throw new KeyNotFoundException("Login");
+                string password = parsedData["Fiscal"]["Password"] ?? throw new KeyNotFoundException("Password");
                 string server = parsedData["Fiscal"]["Server"];
 
                 // Without a Server key the built-in addresses stay.
