@@ -41,7 +41,7 @@ namespace System.Data.OleDb
 
         public OleDbCommand(string commandText, OleDbConnection connection)
         {
-            // SQLite takes no table name before a column in SET, as Jet does.
+            // Jet takes a table name before a column in SET; SQLite does not, so it is dropped.
             command = new SqliteCommand(Regex.Replace(commandText, @"\bSET\s+\w+\.", "SET ", RegexOptions.IgnoreCase), connection.Sqlite);
             Parameters = new OleDbParameterCollection(command);
         }
