@@ -296,18 +296,17 @@ namespace FiscalStatisticManager
                     }
 
 
-                    // Only "error" re-enables Export. Any other key except "token" returns with
-                    // the server icon and the button left unchanged.
+                    // "error", or any other key but "token", marks the server bad and re-enables
+                    // Export.
                     switch (KeyResponse)
                     {
                         case "error":
+                        default:
                             ConnectionWithServerResult.Image = Properties.Resources.checkmark_bad;
                             Export.Enabled = true;
                             return;
                         case "token":
                             break;
-                        default:
-                            return;
                     }
 
                     ResponseToken = ValueResponse;
@@ -319,6 +318,8 @@ namespace FiscalStatisticManager
             catch(Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                ConnectionWithServerResult.Image = Properties.Resources.checkmark_bad;
+                Export.Enabled = true;
             }
         }
 
@@ -387,6 +388,8 @@ namespace FiscalStatisticManager
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                Export.Enabled = true;
+                return;
             }
 
             //here work with obj
@@ -428,6 +431,7 @@ namespace FiscalStatisticManager
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message.ToString());
+                Export.Enabled = true;
             }
         }
         #region skip

@@ -228,7 +228,7 @@ namespace FiscalStatisticManager.Tests
         }
 
         [Fact]
-        public void LogIn_Refused_IsBadAndTheNextExportReadsEachSessionOnce()
+        public void LogIn_RefusedOrUnreachable_IsBadAndTheNextExportReadsEachSessionOnce()
         {
             Database((1, 1200, "Bunker", 0), (2, 1200, "Forest", 0));
             Open(Ini("ENG", Server, "wrong"));
@@ -242,6 +242,12 @@ namespace FiscalStatisticManager.Tests
                 Assert.Equal(2, MainForm.SendData.Maximum);
             }
             Assert.Empty(SyncedSessions());
+
+            Open(Ini("ENG", "http://localhost:" + FreePort()));
+            Export();
+            Until(() => Find("ExportButton").Enabled);
+            Assert.Equal(Bad, Mark("ConnectionServerResultPictureBox"));
+            Assert.Single(boxes);
         }
 
         [Fact]
@@ -259,7 +265,7 @@ namespace FiscalStatisticManager.Tests
         }
 
         [Fact]
-        public void Upload_ErrorReply_ShowsItsBox_ClearsTheMarks_AndLeavesTheSessionUnsynced()
+        public void Upload_ErrorReplyOrLostConnection_ShowsOneBox_EnablesExport_AndLeavesTheSessionUnsynced()
         {
             Database((1, 1200, "Bunker", 0), (2, 1200, "", 0));
             Open(Ini("ENG", Server));
@@ -269,6 +275,13 @@ namespace FiscalStatisticManager.Tests
             Assert.Null(Mark("ConnectDBResult"));
             Assert.Null(Mark("DataForExpertResult"));
             Assert.Null(Mark("ConnectionServerResultPictureBox"));
+            Assert.Equal(new[] { 1 }, SyncedSessions());
+
+            boxes.Clear();
+            typeof(MainForm).GetField("Url_Games", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "http://localhost:" + FreePort() + "/api/v1/games");
+            Export();
+            Until(() => Find("ExportButton").Enabled);
+            Assert.Single(boxes);
             Assert.Equal(new[] { 1 }, SyncedSessions());
         }
     }
