@@ -12,6 +12,6 @@ namespace FiscalStatisticManager
             _Lang = lang;
         }
 
-        public Language GetLag() { return _Lang; }
+        public Language GetLang() { return _Lang; }
     }
 }

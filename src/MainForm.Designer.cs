@@ -35,14 +35,14 @@ namespace FiscalStatisticManager
             this.lblServerConnect = new System.Windows.Forms.Label();
             this.ConnectionServerResultPictureBox = new System.Windows.Forms.PictureBox();
             this.ServerPictureBox = new System.Windows.Forms.PictureBox();
-            this.DataForExpertResult = new System.Windows.Forms.PictureBox();
+            this.DataForExportResult = new System.Windows.Forms.PictureBox();
             this.DataForExportPictureBox = new System.Windows.Forms.PictureBox();
             this.ConnectDBResult = new System.Windows.Forms.PictureBox();
             this.DataPictureBox = new System.Windows.Forms.PictureBox();
             this.SendData_ProgressBar = new System.Windows.Forms.ProgressBar();
             ((System.ComponentModel.ISupportInitialize)(this.ConnectionServerResultPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ServerPictureBox)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.DataForExpertResult)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.DataForExportResult)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.DataForExportPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ConnectDBResult)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.DataPictureBox)).BeginInit();
@@ -109,13 +109,13 @@ namespace FiscalStatisticManager
             this.ServerPictureBox.TabIndex = 9;
             this.ServerPictureBox.TabStop = false;
             // 
-            // DataForExpertResult
+            // DataForExportResult
             // 
-            this.DataForExpertResult.Location = new System.Drawing.Point(410, 67);
-            this.DataForExpertResult.Name = "DataForExpertResult";
-            this.DataForExpertResult.Size = new System.Drawing.Size(32, 32);
-            this.DataForExpertResult.TabIndex = 8;
-            this.DataForExpertResult.TabStop = false;
+            this.DataForExportResult.Location = new System.Drawing.Point(410, 67);
+            this.DataForExportResult.Name = "DataForExportResult";
+            this.DataForExportResult.Size = new System.Drawing.Size(32, 32);
+            this.DataForExportResult.TabIndex = 8;
+            this.DataForExportResult.TabStop = false;
             // 
             // DataForExportPictureBox
             // 
@@ -163,7 +163,7 @@ namespace FiscalStatisticManager
             this.Controls.Add(this.ConnectionServerResultPictureBox);
             this.Controls.Add(this.lblServerConnect);
             this.Controls.Add(this.ServerPictureBox);
-            this.Controls.Add(this.DataForExpertResult);
+            this.Controls.Add(this.DataForExportResult);
             this.Controls.Add(this.lblDataForExport);
             this.Controls.Add(this.DataForExportPictureBox);
             this.Controls.Add(this.ConnectDBResult);
@@ -179,7 +179,7 @@ namespace FiscalStatisticManager
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MainForm_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.ConnectionServerResultPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ServerPictureBox)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.DataForExpertResult)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.DataForExportResult)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DataForExportPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ConnectDBResult)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DataPictureBox)).EndInit();
@@ -195,7 +195,7 @@ namespace FiscalStatisticManager
         private System.Windows.Forms.PictureBox ConnectDBResult;
         private System.Windows.Forms.PictureBox DataForExportPictureBox;
         private System.Windows.Forms.Label lblDataForExport;
-        private System.Windows.Forms.PictureBox DataForExpertResult;
+        private System.Windows.Forms.PictureBox DataForExportResult;
         private System.Windows.Forms.PictureBox ServerPictureBox;
         private System.Windows.Forms.Label lblServerConnect;
         private System.Windows.Forms.PictureBox ConnectionServerResultPictureBox;

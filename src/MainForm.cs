@@ -32,7 +32,7 @@ namespace FiscalStatisticManager
 
         static PictureBox ConnectDB;
         static Button Export;
-        static PictureBox DataForExpert;
+        static PictureBox DataForExport;
         public static ProgressBar SendData;
         public static List<Game> ListGames = new List<Game>();
 
@@ -68,14 +68,14 @@ namespace FiscalStatisticManager
             // Order matters. TransliteComponent needs SystemLang, and LoadLoginPassword shows
             // language.NotFoundLoginPassword on failure, so the translation must exist before it
             // runs.
-            SystemLang = LoudSystemLanguage();
+            SystemLang = LoadSystemLanguage();
             TransliteComponent();
             LoadLoginPassword();
 
             // Static copies of the designer controls let the static event handlers below reach
             // them.
             ConnectDB = ConnectDBResult;
-            DataForExpert = DataForExpertResult;
+            DataForExport = DataForExportResult;
             ConnectionWithServerResult = ConnectionServerResultPictureBox;
             Export = ExportButton;
             SendData = SendData_ProgressBar;
@@ -107,7 +107,7 @@ namespace FiscalStatisticManager
         public static void ConnectionWithDB_Yes()
         {
             ConnectDB.Image = Properties.Resources.checkmark_ok;
-            DataForExpert.Image = Properties.Resources.load;
+            DataForExport.Image = Properties.Resources.load;
             DB_Manager.ReadDataForExport();
         }
 
@@ -120,13 +120,13 @@ namespace FiscalStatisticManager
         public static void DataForExport_NotData()
         {
             Export.Enabled = true;
-            DataForExpert.Image = Properties.Resources.checkmark_bad;
+            DataForExport.Image = Properties.Resources.checkmark_bad;
             MessageBox.Show(language.NotData);
         }
 
         public static void DataForExport_NotReceive()
         {
-            DataForExpert.Image = Properties.Resources.checkmark_bad;
+            DataForExport.Image = Properties.Resources.checkmark_bad;
             Export.Enabled = true;
         }
 
@@ -136,7 +136,7 @@ namespace FiscalStatisticManager
         /// </summary>
         public static void DataForExport_Receive()
         {
-            DataForExpert.Image = Properties.Resources.checkmark_ok;
+            DataForExport.Image = Properties.Resources.checkmark_ok;
             SendData.Maximum = ListGames.Count();
             
             ConnectionWithServerResult.Image = Properties.Resources.load;
@@ -176,7 +176,7 @@ namespace FiscalStatisticManager
             }
         }
 
-        private LanguageSystem LoudSystemLanguage()
+        private LanguageSystem LoadSystemLanguage()
         {
             var Config = new FileIniDataParser();
 
@@ -215,7 +215,7 @@ namespace FiscalStatisticManager
 
         private CreateTranslate CreateTranslate(LanguageSystem languageSystem)
         {
-            switch(languageSystem.GetLag())
+            switch(languageSystem.GetLang())
             {
                 case Language.RUS:
                     return new RusTraslite();
@@ -250,7 +250,7 @@ namespace FiscalStatisticManager
         private static void ResetImage()
         {
             ConnectDB.Image = null;
-            DataForExpert.Image = null;
+            DataForExport.Image = null;
             ConnectionWithServerResult.Image = null;
             // Also clears the progress bar, so a new export starts from zero.
             SendData.Value = 0;

@@ -172,13 +172,13 @@ namespace FiscalStatisticManager.Tests
             Export();
             Until(() => Find("ExportButton").Enabled);
             Assert.Equal(Bad, Mark("ConnectDBResult"));
-            Assert.Null(Mark("DataForExpertResult"));
+            Assert.Null(Mark("DataForExportResult"));
 
             Database();
             Export();
             Until(() => Find("ExportButton").Enabled);
             Assert.Equal(Ok, Mark("ConnectDBResult"));
-            Assert.NotNull(Mark("DataForExpertResult"));
+            Assert.NotNull(Mark("DataForExportResult"));
         }
 
         [Fact]
@@ -189,7 +189,7 @@ namespace FiscalStatisticManager.Tests
             Export();
             Until(() => boxes.Count > 0);
             Assert.Equal(new[] { 1, 2 }, MainForm.ListGames.Select(game => game.UID));
-            Assert.Equal(Ok, Mark("DataForExpertResult"));
+            Assert.Equal(Ok, Mark("DataForExportResult"));
             Assert.Equal(2, MainForm.SendData.Maximum);
         }
 
@@ -200,7 +200,7 @@ namespace FiscalStatisticManager.Tests
             Open(Ini("ESP", Server));
             Export();
             Until(() => Find("ExportButton").Enabled);
-            Assert.Equal(Bad, Mark("DataForExpertResult"));
+            Assert.Equal(Bad, Mark("DataForExportResult"));
             Assert.Equal(new[] { new EspLanguage().NotData }, boxes);
 
             using (var db = new SqliteConnection("Data Source=" + DatabaseFile))
@@ -210,7 +210,7 @@ namespace FiscalStatisticManager.Tests
             }
             Export();
             Until(() => Find("ExportButton").Enabled);
-            Assert.Equal(Bad, Mark("DataForExpertResult"));
+            Assert.Equal(Bad, Mark("DataForExportResult"));
             Assert.Null(Mark("ConnectionServerResultPictureBox"));
             Assert.Single(boxes);
         }
@@ -273,7 +273,7 @@ namespace FiscalStatisticManager.Tests
             Until(() => Find("ExportButton").Enabled);
             Assert.Equal(new[] { "Status: invalid_game\nDescription: scenario and id are required" }, boxes);
             Assert.Null(Mark("ConnectDBResult"));
-            Assert.Null(Mark("DataForExpertResult"));
+            Assert.Null(Mark("DataForExportResult"));
             Assert.Null(Mark("ConnectionServerResultPictureBox"));
             Assert.Equal(new[] { 1 }, SyncedSessions());
 
