@@ -111,7 +111,7 @@ namespace FiscalStatisticManager
         /// Removes index 0 rather than the row matching ID_Game, so callers must always pass the
         /// UID of the first game in the list.
         /// </summary>
-        public static async void ChackOutGameForSync(int ID_Game)
+        public static async void CheckOutGameForSync(int ID_Game)
         {
             // Jet OLE DB binds parameters by position, not by name; "@UID" is only a label for the
             // single "?".

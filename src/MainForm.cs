@@ -45,13 +45,13 @@ namespace FiscalStatisticManager
         private static string ResponseToken { get; set; }
         
         #region Delegate
-        private delegate void RecieveToken();
-        public delegate void SuccessSandData(int ID);
+        private delegate void ReceiveToken();
+        public delegate void SuccessSendData(int ID);
         #endregion
 
         #region Event
-        private static event RecieveToken RecieveTokenEvent;
-        public static event SuccessSandData SussessSendDataEvent;
+        private static event ReceiveToken ReceiveTokenEvent;
+        public static event SuccessSendData SuccessSendDataEvent;
         #endregion
 
         private static HttpClient client;
@@ -88,10 +88,10 @@ namespace FiscalStatisticManager
             DB_Manager.DataForExport_NotData += DataForExport_NotData;
             
             // Upload chain: a received token sends the first game, a CheckOutGameEvent sends
-            // again, and each accepted game's UID goes to DB_Manager.ChackOutGameForSync.
-            RecieveTokenEvent  += SendDataGameOnServer;
+            // again, and each accepted game's UID goes to DB_Manager.CheckOutGameForSync.
+            ReceiveTokenEvent  += SendDataGameOnServer;
             DB_Manager.CheckOutGameEvent += SendDataGameOnServer;
-            SussessSendDataEvent += DB_Manager.ChackOutGameForSync;
+            SuccessSendDataEvent += DB_Manager.CheckOutGameForSync;
 
         }
 
@@ -312,7 +312,7 @@ namespace FiscalStatisticManager
                     ResponseToken = ValueResponse;
 
                     ConnectionWithServerResult.Image = Properties.Resources.checkmark_ok;
-                    RecieveTokenEvent();
+                    ReceiveTokenEvent();
                 }
             }
             catch(Exception ex)
@@ -399,10 +399,10 @@ namespace FiscalStatisticManager
 
                 Error Errors = new Error();
 
-                //Cheack complete commands
+                //Check complete commands
                 if (sSend.Success == IsTrue)
                 {
-                    SussessSendDataEvent(ItemForSend.UID);
+                    SuccessSendDataEvent(ItemForSend.UID);
                     return;
                 }
                 else
