@@ -317,7 +317,7 @@ namespace FiscalStatisticManager
             }
             catch(Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                 ConnectionWithServerResult.Image = Properties.Resources.checkmark_bad;
                 Export.Enabled = true;
             }
@@ -333,8 +333,6 @@ namespace FiscalStatisticManager
 
         public static async void SendDataGameOnServer()
         {
-            bool IsTrue = true;
-
             string responseString = "";
 
             // Precondition: ListGames is not empty, since First() throws on an empty list. Each
@@ -387,7 +385,7 @@ namespace FiscalStatisticManager
 
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                 Export.Enabled = true;
                 return;
             }
@@ -397,10 +395,10 @@ namespace FiscalStatisticManager
             {
                 MessageSendSuccess sSend = JsonConvert.DeserializeObject<MessageSendSuccess>(responseString);
 
-                Error Errors = new Error();
+                Error Errors;
 
                 //Check complete commands
-                if (sSend.Success == IsTrue)
+                if (sSend.Success)
                 {
                     SuccessSendDataEvent(ItemForSend.UID);
                     return;
@@ -430,7 +428,7 @@ namespace FiscalStatisticManager
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
                 Export.Enabled = true;
             }
         }
