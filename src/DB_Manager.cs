@@ -87,7 +87,7 @@ namespace FiscalStatisticManager
                         MainForm.ListGames.Add(new Models.Game()
                         {
                             UID = (int)DataReader["UID"],
-                            StartDataTime = Convert.ToDateTime(DataReader["StartDateTime"]),
+                            StartDateTime = Convert.ToDateTime(DataReader["StartDateTime"]),
                             EndDateTime = Convert.ToDateTime(DataReader["EndDateTime"]),
                             ScenariyName = Convert.ToString(DataReader["ScenariyName"]),
                             ScenariyTime = (int)DataReader["ScenariyTime"],

@@ -346,7 +346,7 @@ namespace FiscalStatisticManager
                         // Quoting ':' and '/' makes them literal, so the current culture's time
                         // and date separators are never substituted. The shape is always HH:mm:ss
                         // dd/MM/yyyy.
-                        Start = ItemForSend.StartDataTime.ToString("HH':'mm':'ss dd'/'MM'/'yyyy"),
+                        Start = ItemForSend.StartDateTime.ToString("HH':'mm':'ss dd'/'MM'/'yyyy"),
                         Stop = ItemForSend.EndDateTime.ToString("HH':'mm':'ss dd'/'MM'/'yyyy"),
                         Kits_number = ItemForSend.TotalComplect.ToString(),
                         Scenario = ItemForSend.ScenariyName,

@@ -11,7 +11,7 @@ namespace FiscalStatisticManager.Models
     {    
         [Key]
         public int UID { get; set;}
-        public DateTime StartDataTime { get; set; }
+        public DateTime StartDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
         public string ScenariyName { get; set; }
         public int ScenariyTime { get; set; }
